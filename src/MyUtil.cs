@@ -1,0 +1,47 @@
+using UnityEngine;
+public class MyUtil : MonoBehaviour {
+    public static string ToMoney(float value) {
+        string result = string.Empty;
+        // Rounding to cents comes first. For example, 3.05 gives ".05", and 7.0 gives "£7" with no
+        // decimals.
+        value = Mathf.Round(value * 100) / 100;
+        int A = Mathf.FloorToInt(value);
+        int B = (int)((value - A) * 100);
+        if(B < 10 && B != 0) {
+            result = ".0" + B.ToString();
+        } else {
+            result = "." + B.ToString();
+        }                 
+        if(B == 0) {
+            result = string.Empty;
+        }
+        return "£" + A + result;
+    }
+    public static string ToMoney(double value) {
+        // The double goes through float rounding, so very large balances lose precision before
+        // formatting.
+        value = Mathf.Round((float)value * 100) / 100;
+        int A = Mathf.FloorToInt((float)value);
+        int B = (int)((value - A) * 100);
+        string result = string.Empty;
+        if(B < 10 && B != 0) {
+            result = ".0" + B.ToString();
+        } else {
+            result = "." + B.ToString();
+        }                 
+        if(B == 0) {
+            result = string.Empty;
+        }
+        return "£" + A + result;
+    }
+
+    public static worker randomWorker() {
+        // Each new worker gets a random name and two values drawn from 1.75–3.25 and 0.5–2.
+        return new worker(WorkerNames.GetFullName(), Random.Range(1.75f, 3.25f), Random.Range(0.5f, 2f));
+    }
+
+    public static float RoundTo(float number, int decimalPlaces) {
+        // For example, RoundTo(2.345, 1) gives 2.3.
+        return Mathf.Round(number * Mathf.Pow(10, decimalPlaces)) / Mathf.Pow(10, decimalPlaces);
+    }
+}
