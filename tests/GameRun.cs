@@ -82,6 +82,7 @@ public class GameRun {
         Press(tab);
         Press("Hire");
         Press("Exit");
-        return Host.Objects.Last(o => o.GetComponent<ManScript>() != null).GetComponent<ManScript>();
+        GameObject newest = Host.Objects.LastOrDefault(o => o.GetComponent<ManScript>() != null);
+        return newest == null ? null : newest.GetComponent<ManScript>();
     }
 }
