@@ -6,7 +6,7 @@ public class MyUtil : MonoBehaviour {
         // decimals.
         value = Mathf.Round(value * 100) / 100;
         int A = Mathf.FloorToInt(value);
-        int B = (int)((value - A) * 100);
+        int B = Mathf.RoundToInt((value - A) * 100);
         if(B < 10 && B != 0) {
             result = ".0" + B.ToString();
         } else {
@@ -22,7 +22,7 @@ public class MyUtil : MonoBehaviour {
         // formatting.
         value = Mathf.Round((float)value * 100) / 100;
         int A = Mathf.FloorToInt((float)value);
-        int B = (int)((value - A) * 100);
+        int B = Mathf.RoundToInt((float)((value - A) * 100));
         string result = string.Empty;
         if(B < 10 && B != 0) {
             result = ".0" + B.ToString();
