@@ -87,6 +87,12 @@ public class GUIScript : MonoBehaviour {
 		{
 			tutorial = false;
 		}
+		// Static fields outlive a level load, so a reloaded level starts a new game here.
+		bankrupt = false;
+		hasWon = false;
+		shopWindow = false;
+		selectedWorkerType = 255;
+		selectedWorkerId = 100000;
         // set up ore and rnd workers.
 		ore = gameObject.GetComponent<Ore>();
 		rndWorkerA = MyUtil.randomWorker();

@@ -11,6 +11,9 @@ public class Money : MonoBehaviour {
 
     void Start() {
         cam = GameObject.Find("Main Camera").GetComponent<CameraMove>();
+        // Static fields outlive a level load, so a reloaded level starts a new game here.
+        money = 10000;
+        expenses = 0;
     }
 
     public static void AddMoney(double amount) {
@@ -68,8 +71,8 @@ public class Money : MonoBehaviour {
                 timeUntilCharge = 120;
             }
 
-            // The bankrupt flag is only ever set here, never cleared, even if money later rises
-            // again.
+            // The bankrupt flag is set here and cleared only when the level starts again, not when
+            // money later rises.
             if (Money.isBankrupt()) {
                 GUIScript.bankrupt = true;
             }
