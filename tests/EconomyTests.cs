@@ -8,9 +8,7 @@ public class EconomyTests {
 
     /// <summary>Hires a worker of the tab, selects it and sends it with Go To to the block (x, 161).</summary>
     private static ManScript SendInto(GameRun game, string tab, int x) {
-        ManScript man = game.Hire(tab);
-        game.Run("frames 25");
-        game.Click(14, 161);
+        ManScript man = game.HireAndSelect(tab);
         game.Press("Go To");
         game.Click(x, 161);
         game.Press("Deselect");
@@ -145,9 +143,7 @@ public class EconomyTests {
     public void RestartAndPlayAgainStartANewGame() {
         var game = new GameRun();
         game.Flatten();
-        game.Hire("Digger");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        game.HireAndSelect("Digger");
         game.Click(15, 161);
         Money.money = -5;
         GUIScript.hasWon = true;

@@ -85,4 +85,12 @@ public class GameRun {
         GameObject newest = Host.Objects.LastOrDefault(o => o.GetComponent<ManScript>() != null);
         return newest == null ? null : newest.GetComponent<ManScript>();
     }
+
+    /// <summary>Hires the first offer of the tab, lets the worker land beside the shop and selects it.</summary>
+    public ManScript HireAndSelect(string tab) {
+        ManScript man = Hire(tab);
+        Run("frames 25");
+        Click(14, 161);
+        return man;
+    }
 }

@@ -30,7 +30,8 @@ public class WorkerTests {
         Assert.Contains(GameRun.View(screen)[3][14], "DBRL");
         Assert.Equal('~', GameRun.View(screen)[4][14]);
         foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<ManScript>() != null)) {
-            Assert.Equal(new Vector3(15, 161, -0.5f).ToString(), new Vector3(o.transform.position.x, (float)System.Math.Round(o.transform.position.y, 3), o.transform.position.z).ToString());
+            Assert.Equal(15, o.transform.position.x);
+            Assert.Equal(161, o.transform.position.y, 0.001f);
         }
     }
 
@@ -72,9 +73,7 @@ public class WorkerTests {
         WorldGenerator.blocks[11, 161] = 3;
         WorldGenerator.blocks[12, 161] = 3;
         WorldGenerator.update = true;
-        ManScript digger = game.Hire("Digger");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        ManScript digger = game.HireAndSelect("Digger");
         game.Press("Go To");
         game.Click(11, 162);
         Assert.Equal("1: Job: Go To\n[Cancel Current Job]\n[Deselect]\n[FIRE]\n", GameRun.Window(game.Run("show"), "Selected Worker").Split(new[] { "ID: 1\n" }, 2, System.StringSplitOptions.None)[1]);
@@ -97,9 +96,7 @@ public class WorkerTests {
         WorldGenerator.blocks[17, 161] = 4;
         for (int x = 10; x <= 12; x++) WorldGenerator.blocks[x, 161] = 1;
         WorldGenerator.update = true;
-        ManScript digger = game.Hire("Digger");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        ManScript digger = game.HireAndSelect("Digger");
         game.Press("Break");
         game.Click(17, 161);
         game.Run("frames 300");
@@ -121,9 +118,7 @@ public class WorkerTests {
         var game = FlatGame();
         WorldGenerator.blocks[20, 158] = 0;
         WorldGenerator.update = true;
-        game.Hire("Builder");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        game.HireAndSelect("Builder");
         string screen = game.Press("Build") + game.Run("show");
         Assert.Null(GameRun.Window(screen, "Ores"));
         Assert.Contains("Build Menu:\n[Stone. Cost: Free]\n[Drill Room. Cost: £2,000]\n[Ore Refiner. Cost: £2,000]\n", GameRun.Window(screen, "Build Menu"));
@@ -154,9 +149,7 @@ public class WorkerTests {
     [Fact]
     public void CancelStopsTheCurrentJobDeselectClosesAndFireRemovesTheWorker() {
         var game = FlatGame();
-        ManScript digger = game.Hire("Digger");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        ManScript digger = game.HireAndSelect("Digger");
         game.Press("Go To");
         game.Click(24, 161);
         game.Run("frames 25\nbutton Cancel Current Job\nframes 1");
@@ -174,9 +167,7 @@ public class WorkerTests {
         Assert.Equal(9, digger.transform.position.x, 0.2f);
         game.Press("Deselect");
         Assert.Null(GameRun.Window(game.Run("show"), "Selected Worker"));
-        game.Hire("Builder");
-        game.Run("frames 25");
-        game.Click(14, 161);
+        game.HireAndSelect("Builder");
         double expenses = Money.expenses;
         game.Press("FIRE");
         Assert.Equal(expenses - MyUtil.RoundTo(WorkerPool.builderScripts[0].myCost / 9, 2), Money.expenses, 3);

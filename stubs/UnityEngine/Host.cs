@@ -76,7 +76,7 @@ namespace UnityEngine {
             var behaviours = new List<MonoBehaviour>();
             foreach (GameObject o in objects.ToArray()) {
                 foreach (Component c in o.components) {
-                    if (c is MonoBehaviour b && b.enabled) behaviours.Add(b);
+                    if (c is MonoBehaviour b) behaviours.Add(b);
                 }
             }
             foreach (MonoBehaviour b in behaviours) {
@@ -95,10 +95,7 @@ namespace UnityEngine {
             button = null;
             slider = null;
             toggle = 0;
-            foreach (Object d in destroyed) {
-                if (d is GameObject g) objects.Remove(g);
-                else if (d is Component c) c.gameObject.components.Remove(c);
-            }
+            foreach (Object d in destroyed) objects.Remove((GameObject)d);
             destroyed.Clear();
             Input.down.Clear();
             foreach (string key in Input.releaseAfterFrame) Input.held.Remove(key);

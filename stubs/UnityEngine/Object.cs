@@ -124,9 +124,7 @@ namespace UnityEngine {
         }
     }
 
-    public class Behaviour : Component {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour { }
 

@@ -18,7 +18,7 @@ namespace UnityEngine {
 
     public class MeshFilter : Component {
         private Mesh instance;
-        public Mesh mesh { get { return instance ?? (instance = new Mesh()); } set { instance = value; } }
+        public Mesh mesh { get { return instance ?? (instance = new Mesh()); } }
     }
 
     public class Renderer : Component { }
