@@ -52,7 +52,7 @@ public class LevelTests {
         var game = new GameRun("musicVol=0.2\nsfxVol=0.4");
         string screen = game.Run("frames 1\nmouse 100 100\nclick\nframes 2\nshow");
         Assert.Contains("volumes: music 0.2, clickSound 0.4, hitSound 0.4, moneySound 0.4", screen);
-        Assert.Contains("sounds played: clickSound x1\n", screen);
+        Assert.Contains("sounds played: clickSound x1 (volume 0.4)\n", screen);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class WorkerTests {
             Assert.NotSame(offer, new[] { gui.rndWorkerA, gui.rndWorkerD, gui.rndWorkerG, gui.rndWorkerJ }[type]);
         }
         string screen = game.Run("frames 25\nshow");
-        Assert.Contains("sounds played: clickSound x4, moneySound x4", screen);
+        Assert.Contains("sounds played: clickSound x4 (volume 1), moneySound x4 (volume 1)", screen);
         Assert.Contains(GameRun.View(screen)[3][14], "DBRL");
         Assert.Equal('~', GameRun.View(screen)[4][14]);
         foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<ManScript>() != null)) {

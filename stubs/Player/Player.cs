@@ -211,7 +211,7 @@ public class Player {
             if (source == null) continue;
             string name = o.name == "Main Camera" ? "music" : o.name;
             volumes.Add(name + " " + Number(source.volume));
-            if (source.plays > 0) played.Add(name + " x" + source.plays);
+            if (source.plays > 0) played.Add(name + " x" + source.plays + " (volume " + Number(source.volume) + ")");
             source.plays = 0;
         }
         output.WriteLine("volumes: " + string.Join(", ", volumes));
