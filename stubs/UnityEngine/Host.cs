@@ -88,10 +88,9 @@ namespace UnityEngine {
             buttonsSeen = slidersSeen = togglesSeen = 0;
             foreach (MonoBehaviour b in behaviours) Call(b, "OnGUI");
             string problem = null;
-            if (button != null) problem = "no button [" + button.Item1 + "] number " + button.Item2 + " was drawn";
+            if (button != null && buttonsSeen < button.Item2) problem = "no button [" + button.Item1 + "] number " + button.Item2 + " was drawn";
             if (slider != null) problem = "no slider number " + slider.Item1 + " was drawn";
             if (toggle != 0) problem = "no toggle number " + toggle + " was drawn";
-            if (button != null && buttonsSeen >= button.Item2) problem = null;
             button = null;
             slider = null;
             toggle = 0;
