@@ -125,7 +125,6 @@ public class Player {
                 Host.MoveMouse(x, y);
                 return;
             case "button":
-                number = 1;
                 int last = words.Length;
                 if (words.Length > 2 && int.TryParse(words[words.Length - 1], out number)) last--;
                 else number = 1;

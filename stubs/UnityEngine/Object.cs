@@ -18,21 +18,14 @@ namespace UnityEngine {
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
             GameObject source = (GameObject)original;
             GameObject copy = new GameObject(source.name + "(Clone)");
-            var map = new Dictionary<object, object> { { source, copy }, { source.transform, copy.transform } };
-            var pairs = new List<Component[]>();
             foreach (Component component in source.components) {
                 if (component is Transform) continue;
                 Component made = copy.Attach(component.GetType());
-                map[component] = made;
-                pairs.Add(new[] { component, made });
-            }
-            foreach (Component[] pair in pairs) {
-                foreach (FieldInfo field in pair[0].GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-                    object value = field.GetValue(pair[0]);
-                    if (value != null && map.ContainsKey(value)) value = map[value];
-                    else if (value is Array array) value = array.Clone();
+                foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+                    object value = field.GetValue(component);
+                    if (value is Array array) value = array.Clone();
                     else if (value is IList list && value.GetType().IsGenericType) value = Activator.CreateInstance(value.GetType(), list);
-                    field.SetValue(pair[1], value);
+                    field.SetValue(made, value);
                 }
             }
             copy.transform.position = position;
