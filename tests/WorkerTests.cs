@@ -31,7 +31,7 @@ public class WorkerTests {
         Assert.Equal('~', GameRun.View(screen)[4][14]);
         foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<ManScript>() != null)) {
             Assert.Equal(15, o.transform.position.x);
-            Assert.Equal(161, o.transform.position.y, 0.001f);
+            Assert.Equal(160.95, o.transform.position.y, 0.001f);
         }
     }
 
@@ -86,7 +86,7 @@ public class WorkerTests {
         // The frame in which the next job is taken, the first has ended where the worker stands.
         for (int i = 0; i < 1000 && digger.jobList.Count == 5; i++) game.Run("frames 1");
         Assert.Equal(12, digger.transform.position.x, 0.2f);
-        Assert.Equal(162, digger.transform.position.y, 0.05f);
+        Assert.Equal(161.95, digger.transform.position.y, 0.01f);
         Assert.Equal('D', GameRun.View(game.Run("show"))[2][11]);
     }
 
@@ -111,6 +111,16 @@ public class WorkerTests {
         game.Run("frames 1500");
         Assert.Equal(new byte[] { 129, 129, 129 }, new[] { WorldGenerator.blocks[10, 161], WorldGenerator.blocks[11, 161], WorldGenerator.blocks[12, 161] });
         Assert.Equal(3, WorldGenerator.blocks[16, 160]);
+        // Breaking down: the block under the digger, then the one under that (coal).
+        int column = Mathf.RoundToInt(digger.transform.position.x) - 1;
+        WorldGenerator.blocks[column, 159] = 4;
+        WorldGenerator.update = true;
+        game.Click(column, 160);
+        game.Click(column, 159);
+        game.Run("frames 600");
+        Assert.Equal(new byte[] { 131, 129 }, new[] { WorldGenerator.blocks[column, 160], WorldGenerator.blocks[column, 159] });
+        Assert.Equal(158.95, digger.transform.position.y, 0.01f);
+        Assert.Contains("Coal: 2\n", game.Run("show"));
     }
 
     [Fact]

@@ -81,7 +81,7 @@ public class Player {
         prefab.AddComponent<SpriteRenderer>();
         CharacterController controller = prefab.AddComponent<CharacterController>();
         controller.radius = 0.25f;
-        controller.height = 1;
+        controller.height = 0.9f;
         controller.stepOffset = 0.3f;
         ManScript man = prefab.AddComponent<ManScript>();
         man.manTypeId = manTypeId;
