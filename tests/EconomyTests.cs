@@ -57,9 +57,8 @@ public class EconomyTests {
     [Fact]
     public void PricesAreSetAndOresSellAtPriceTimesTheMultiplier() {
         var game = new GameRun();
-        Ore ore = null;
         game.Run("frames 1");
-        ore = Ores();
+        Ore ore = Ores();
         Assert.All(Enumerable.Range(2, 10), i => Assert.True(ore.getPrice((byte)i) > 30));
         Assert.InRange(ore.timeTillUpdate, 24.9f, 34);
         string prices = GameRun.Window(game.Press("Show Prices") + game.Run("show"), "Ores");

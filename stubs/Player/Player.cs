@@ -40,7 +40,7 @@ public class Player {
         }
     }
 
-    /// <summary>The level's scene, as DESIGN.md reads it off the scripts.</summary>
+    /// <summary>The level's scene, as the scripts read it: camera, world, worker prefabs and sky.</summary>
     private void BuildScene() {
         GameObject camera = new GameObject("Main Camera");
         camera.transform.position = new Vector3(16.5f, 155.5f, -10);
