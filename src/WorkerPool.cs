@@ -22,6 +22,8 @@ public class WorkerPool : MonoBehaviour {
     public static List<Job> jobs = new List<Job>();
 
     bool firstDragUpdate = true;
+    // The cell under the press that began a drag; -1, -1 while there is none.
+    Vector2 pressedCell = new Vector2(-1, -1);
 
     public int createDigger(int x, int y, string name, float workSpeed, float walkSpeed) {
 
@@ -355,17 +357,25 @@ public class WorkerPool : MonoBehaviour {
                         if (!valid) {
                             selected.Add(new Vector2(Mathf.RoundToInt(hit.point.x - 1), Mathf.RoundToInt(hit.point.y)));
                         }
+                        // The click of the press queues its own cell (WorkerCommand), so the
+                        // release does not queue it again.
+                        if (Input.GetMouseButtonDown(0)) {
+                            pressedCell = new Vector2(Mathf.RoundToInt(hit.point.x - 1), Mathf.RoundToInt(hit.point.y));
+                        }
                     }
                 }
                 else {
                     // Resetting here makes the next press start a fresh drag.
                     firstDragUpdate = true;
                     foreach (Vector2 v2 in selected) {
-                        // Every dragged cell becomes a type 1 (digger) job with action 2, assigned
-                        // to the currently selected worker id.
-                        createJob(1, GUIScript.selectedWorkerId, (Vector2)v2, 2);
+                        // Every other dragged cell becomes a type 1 (digger) job with action 2,
+                        // assigned to the currently selected worker id.
+                        if (v2 != pressedCell) {
+                            createJob(1, GUIScript.selectedWorkerId, (Vector2)v2, 2);
+                        }
                     }
                     selected.Clear();
+                    pressedCell = new Vector2(-1, -1);
                     // The jobs are dispatched as soon as the drag ends rather than waiting for the
                     // next click.
                     allocateJob();

@@ -99,6 +99,7 @@ public class WorkerTests {
         ManScript digger = game.HireAndSelect("Digger");
         game.Press("Break");
         game.Click(17, 161);
+        Assert.Empty(digger.jobList);
         game.Run("frames 300");
         Assert.Equal(129, WorldGenerator.blocks[17, 161]);
         string screen = game.Run("show");
@@ -107,7 +108,8 @@ public class WorkerTests {
         Assert.Equal('.', GameRun.View(screen)[3][17]);
         // Dragging over three blocks queues each of them; releasing hands them to the digger.
         game.Run("mouse 500 580\nframes 1\npress left\nframes 2\nmouse 460 580\nframes 1\nmouse 420 580\nframes 1\nmouse 425 580\nframes 1\nrelease left\nframes 1");
-        Assert.Equal(new[] { 12f, 11f, 10f }, digger.jobList.Select(j => j.location.x).Distinct());
+        Assert.Equal(12, digger.currentJob.location.x);
+        Assert.Equal(new[] { 11f, 10f }, digger.jobList.Select(j => j.location.x));
         game.Run("frames 1500");
         Assert.Equal(new byte[] { 129, 129, 129 }, new[] { WorldGenerator.blocks[10, 161], WorldGenerator.blocks[11, 161], WorldGenerator.blocks[12, 161] });
         Assert.Equal(3, WorldGenerator.blocks[16, 160]);
