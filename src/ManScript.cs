@@ -229,6 +229,12 @@ public class ManScript : MonoBehaviour {
                     currentJob = jobList[0];
                     jobList.RemoveAt(0);
                     doingJob = true;
+                    // A pause left half done by a cancelled job or a refinery or undertaker cycle
+                    // ends here with its effect, so the new job waits its own pause on arrival.
+                    if (stopped) {
+                        Destroy(gm);
+                        stopped = false;
+                    }
                     // Else do default task
                 } else {
                     // If is a Refinery worker

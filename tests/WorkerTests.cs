@@ -177,6 +177,15 @@ public class WorkerTests {
         Assert.Equal(9, digger.currentJob.location.x);
         for (int i = 0; i < 1000 && digger.doingJob; i++) game.Run("frames 1");
         Assert.Equal(9, digger.transform.position.x, 0.2f);
+        // A dig cancelled in its pause leaves the next dig its own pause.
+        game.Press("Break");
+        game.Click(8, 160);
+        game.Press("Cancel Current Job");
+        game.Run("frames 600");
+        game.Click(8, 160);
+        Assert.Equal(3, WorldGenerator.blocks[8, 160]);
+        game.Run("frames 600");
+        Assert.Equal(131, WorldGenerator.blocks[8, 160]);
         game.Press("Deselect");
         Assert.Null(GameRun.Window(game.Run("show"), "Selected Worker"));
         game.HireAndSelect("Builder");
