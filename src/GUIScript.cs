@@ -291,6 +291,8 @@ public class GUIScript : MonoBehaviour {
                 // Main Menu button, loads level 0, which is the main menu
                 if (GUI.Button(new Rect(200, 250, 400, 25), "Main Menu")) {
                     Application.LoadLevel(0);
+                    // As with Restart, or the next game started from the menu would start paused.
+                    isRunning = true;
                 }
                 // Exit button, closes the game.
                 if (GUI.Button(new Rect(200, 285, 400, 25), "Exit")) {

@@ -75,6 +75,7 @@ public class LevelTests {
         game.Run("key escape\nframes 1");
         Assert.Contains("main menu (level 0)", game.Press("Main Menu"));
         Assert.True(game.player.ended);
+        Assert.True(GUIScript.isRunning);
         var other = new GameRun();
         Assert.Contains("quit", other.Run("frames 1\nkey escape\nframes 1\nbutton Exit\nframes 1"));
         Assert.True(other.player.ended);
