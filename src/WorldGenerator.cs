@@ -563,13 +563,13 @@ public class WorldGenerator : MonoBehaviour
 
             //base has no background
             if (block == 220){
-                // Unlike the Vector2 overload, air below becomes 230, and anything that is not
-                // dirt or grass becomes 226.
+                // Unlike the Vector2 overload, air below becomes 230, and anything else on the map
+                // that is not dirt or grass becomes 226.
                 if (Block(x, y-1) == 2 || Block(x, y-1) == 3 || Block(x, y-1) == 130 || Block(x, y-1) == 131) //if dirt or grass
                     blocks[x, y-1] = 228;
                 else if (Block(x, y-1) == 0)
                     blocks[x, y-1] = 230;
-                else
+                else if (y > 0)
                     blocks[x, y-1] = 226;
             }
             update = true;

@@ -156,6 +156,8 @@ public class WorkerTests {
         Assert.Equal(0, WorldGenerator.blocks[20, 158]);
         Assert.Equal(0, WorldGenerator.blocks[21, 161]);
         Assert.Equal(2, GameRun.View(game.Run("show"))[3].Count(c => c == 'F' || c == 'H'));
+        WorldGenerator.SetBlockAt(5, 0, 220);
+        Assert.Equal(220, WorldGenerator.blocks[5, 0]);
     }
 
     [Fact]
