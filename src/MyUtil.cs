@@ -5,8 +5,10 @@ public class MyUtil : MonoBehaviour {
         // Rounding to cents comes first. For example, 3.05 gives ".05", and 7.0 gives "£7" with no
         // decimals.
         value = Mathf.Round(value * 100) / 100;
-        int A = Mathf.FloorToInt(value);
-        int B = Mathf.RoundToInt((value - A) * 100);
+        // A negative amount is formatted from its size, with the sign in front: -3.5 gives
+        // "£-3.50".
+        int A = Mathf.FloorToInt(Mathf.Abs(value));
+        int B = Mathf.RoundToInt((Mathf.Abs(value) - A) * 100);
         if(B < 10 && B != 0) {
             result = ".0" + B.ToString();
         } else {
@@ -15,14 +17,14 @@ public class MyUtil : MonoBehaviour {
         if(B == 0) {
             result = string.Empty;
         }
-        return "£" + A + result;
+        return "£" + (value < 0 ? "-" : "") + A + result;
     }
     public static string ToMoney(double value) {
         // The double goes through float rounding, so very large balances lose precision before
         // formatting.
         value = Mathf.Round((float)value * 100) / 100;
-        int A = Mathf.FloorToInt((float)value);
-        int B = Mathf.RoundToInt((float)((value - A) * 100));
+        int A = Mathf.FloorToInt(Mathf.Abs((float)value));
+        int B = Mathf.RoundToInt((float)((Mathf.Abs((float)value) - A) * 100));
         string result = string.Empty;
         if(B < 10 && B != 0) {
             result = ".0" + B.ToString();
@@ -32,7 +34,7 @@ public class MyUtil : MonoBehaviour {
         if(B == 0) {
             result = string.Empty;
         }
-        return "£" + A + result;
+        return "£" + (value < 0 ? "-" : "") + A + result;
     }
 
     public static worker randomWorker() {

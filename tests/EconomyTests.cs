@@ -136,6 +136,8 @@ public class EconomyTests {
         Assert.Equal("£3.05", MyUtil.ToMoney(3.05));
         Assert.Equal("£7", MyUtil.ToMoney(7.0));
         Assert.Equal("£0.99", MyUtil.ToMoney(0.994f));
+        Assert.Equal("£-3.50", MyUtil.ToMoney(-3.5f));
+        Assert.Equal("£-0.05", MyUtil.ToMoney(-0.05));
     }
 
     [Fact]
