@@ -42,16 +42,16 @@ public class CameraMove : MonoBehaviour {
 		        // A key that is held steps one tile, then waits timeDelay before stepping again;
 		        // releasing the key resets the timer so the next press moves at once.
 		        if(vert == 1 && timeVert <= 0) {
-		            // The upward step is only taken while the camera sits at or below worldHeight
-		            // - 3, the same top limit the mouse drag uses.
-		            if((WorldGenerator.worldHeight - 3) >= gameObject.transform.position.y){
+		            // The upward step is only taken while it ends at or below worldHeight - 3, the
+		            // same top limit the mouse drag uses.
+		            if((WorldGenerator.worldHeight - 4) >= gameObject.transform.position.y){
 		                gameObject.transform.Translate(new Vector3(0, 1, 0));
 		                timeVert = timeDelay;
 		                timeVert -= time;
 						Debug.Log("Camera moved up");
 		            }
 		        }else if(vert == -1 && timeVert <= 0) {
-                    if(10.5 <= gameObject.transform.position.y){
+                    if(11.5 <= gameObject.transform.position.y){
                         gameObject.transform.Translate(new Vector3(0, -1, 0));
                         timeVert = timeDelay;
                         timeVert -= time;

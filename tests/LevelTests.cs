@@ -35,7 +35,7 @@ public class LevelTests {
         Assert.Equal(new[] { "camera: 17.5, 155.5", "camera: 17.5, 155.5", "camera: 18.5, 155.5" }, log.Split('\n').Where(l => l.StartsWith("camera")));
         Assert.Contains("camera: 32.5, 155.5", game.Run("frames 1000\nshow"));
         Assert.Contains("camera: 16.5, 155.5", game.Run("release right\nhold left\nframes 1000\nshow"));
-        Assert.Contains("camera: 16.5, 165.5", game.Run("release left\nhold w\nframes 1000\nshow"));
+        Assert.Contains("camera: 16.5, 164.5", game.Run("release left\nhold w\nframes 1000\nshow"));
     }
 
     [Fact]
