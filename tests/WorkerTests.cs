@@ -106,7 +106,7 @@ public class WorkerTests {
         Assert.Contains("Coal: 1\n", screen);
         Assert.Contains("hitSound x1", screen);
         Assert.Equal('.', GameRun.View(screen)[3][17]);
-        // Dragging over three blocks queues each of them; releasing hands them to the digger.
+        // Dragging over three blocks: the press queues the first, releasing hands the other two to the digger.
         game.Run("mouse 500 580\nframes 1\npress left\nframes 2\nmouse 460 580\nframes 1\nmouse 420 580\nframes 1\nmouse 425 580\nframes 1\nrelease left\nframes 1");
         Assert.Equal(12, digger.currentJob.location.x);
         Assert.Equal(new[] { 11f, 10f }, digger.jobList.Select(j => j.location.x));
