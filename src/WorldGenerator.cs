@@ -548,7 +548,7 @@ public class WorldGenerator : MonoBehaviour
             // The mesh is rebuilt once on the next frame, so many edits in one frame cost one
             // rebuild.
             update = true;
-            cameraScript.playSound(src.mine_hit);
+            cameraScript.playSound(Sounds.mine_hit);
         }
     }
     public static void SetBlockAt(int x, int y, byte block)
@@ -573,7 +573,7 @@ public class WorldGenerator : MonoBehaviour
                     blocks[x, y-1] = 226;
             }
             update = true;
-            cameraScript.playSound(src.mine_hit);
+            cameraScript.playSound(Sounds.mine_hit);
         }
     }
 

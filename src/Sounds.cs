@@ -1,6 +1,6 @@
 /// <summary>
 /// Sound ids passed to CameraMove.playSound.
 /// </summary>
-public class src {
+public class Sounds {
     public const byte mine_hit = 2;
 }
