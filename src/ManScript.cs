@@ -49,7 +49,7 @@ public class ManScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Reference character controller component
-        spriteRenderer = (SpriteRenderer) renderer as SpriteRenderer;
+        spriteRenderer = (SpriteRenderer) renderer;
         cc = gameObject.GetComponent<CharacterController>();
         ore = GameObject.Find("World").GetComponent<Ore>();
 	}
@@ -71,7 +71,7 @@ public class ManScript : MonoBehaviour {
                 int y = Mathf.RoundToInt(myPos.y);
                 // If has job
                 if (doingJob == true) {
-                    Vector3 jobPos = (Vector3)currentJob.location;
+                    Vector3 jobPos = currentJob.location;
                     int jobX = Mathf.RoundToInt(jobPos.x - 1);
                     int jobY = Mathf.RoundToInt(jobPos.y);
                     // If Task is move
@@ -109,7 +109,7 @@ public class ManScript : MonoBehaviour {
                                 // The pause and the effect object only start if there is still
                                 // something solid to dig. An already empty target ends the job at
                                 // once.
-                                if (WorldGenerator.IsSolid((int)(jobX + 1), jobY)) {
+                                if (WorldGenerator.IsSolid(jobX + 1, jobY)) {
                                     stopped = true;
                                     stop = 5;
                                     // gm is kept so the effect can be destroyed when the pause
@@ -264,37 +264,37 @@ public class ManScript : MonoBehaviour {
                                 stopped = true;
                             } else {
                                 stopped = false;
-                                int tmp2 = 0;
+                                int drillHeadY = 0;
                                 // The scan runs from the top row down and keeps overwriting, so
-                                // tmp2 ends at the lowest matching row.
+                                // drillHeadY ends at the lowest matching row.
                                 for (int i = WorldGenerator.worldHeight - 1; i >= 0; i--) {
                                     if (WorldGenerator.Block(x, i) >= 226 && WorldGenerator.Block(x, i) <= 230 || (WorldGenerator.Block(x, i) == (128 + 104) || WorldGenerator.Block(x, i) == (128 + 105))) {
-                                        tmp2 = i;
+                                        drillHeadY = i;
                                     }
                                 }
                                 // A result of 0 is treated as "nothing found", so a match in row 0
                                 // is never processed.
-                                if (tmp2 != 0) {
-                                    if (WorldGenerator.Block(x, tmp2) == 228 || WorldGenerator.Block(x, tmp2) == 229) {
-                                        WorldGenerator.SetBlockAt(x, tmp2, (byte) (128 + 96));
-                                    } else if (WorldGenerator.Block(x, tmp2) == 230) {
-                                        WorldGenerator.SetBlockAt(x, tmp2, (byte) (128 + 103));
+                                if (drillHeadY != 0) {
+                                    if (WorldGenerator.Block(x, drillHeadY) == 228 || WorldGenerator.Block(x, drillHeadY) == 229) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY, 128 + 96);
+                                    } else if (WorldGenerator.Block(x, drillHeadY) == 230) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY, 128 + 103);
                                     } else {
-                                        WorldGenerator.SetBlockAt(x, tmp2, (byte) (128 + 94));
+                                        WorldGenerator.SetBlockAt(x, drillHeadY, 128 + 94);
                                     }
 
                                     // The row below the processed block is converted according to
                                     // its current value.
-                                    if (WorldGenerator.Block(x, tmp2 - 1) == 2 || WorldGenerator.Block(x, tmp2 - 1) == 3) {
-                                        WorldGenerator.SetBlockAt(x, tmp2 - 1, 228);
-                                    } else if (WorldGenerator.Block(x, tmp2 - 1) == 0) {
-                                        WorldGenerator.SetBlockAt(x, tmp2 - 1, 230);
-                                    } else if (WorldGenerator.Block(x, tmp2 - 1) == (128 + 1)) {
-                                        WorldGenerator.SetBlockAt(x, tmp2 - 1, (128 + 104));
-                                    } else if (WorldGenerator.Block(x, tmp2 - 1) == (128 + 2)) {
-                                        WorldGenerator.SetBlockAt(x, tmp2 - 1, (128 + 105));
+                                    if (WorldGenerator.Block(x, drillHeadY - 1) == 2 || WorldGenerator.Block(x, drillHeadY - 1) == 3) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY - 1, 228);
+                                    } else if (WorldGenerator.Block(x, drillHeadY - 1) == 0) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY - 1, 230);
+                                    } else if (WorldGenerator.Block(x, drillHeadY - 1) == (128 + 1)) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY - 1, (128 + 104));
+                                    } else if (WorldGenerator.Block(x, drillHeadY - 1) == (128 + 2)) {
+                                        WorldGenerator.SetBlockAt(x, drillHeadY - 1, (128 + 105));
                                     } else {
-                                        WorldGenerator.SetBlockAt(x, tmp2 - 1, 226);
+                                        WorldGenerator.SetBlockAt(x, drillHeadY - 1, 226);
                                     }
                                 }
                             }
