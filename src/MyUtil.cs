@@ -7,34 +7,34 @@ public class MyUtil : MonoBehaviour {
         value = Mathf.Round(value * 100) / 100;
         // A negative amount is formatted from its size, with the sign in front: -3.5 gives
         // "£-3.50".
-        int A = Mathf.FloorToInt(Mathf.Abs(value));
-        int B = Mathf.RoundToInt((Mathf.Abs(value) - A) * 100);
-        if(B < 10 && B != 0) {
-            result = ".0" + B.ToString();
+        int pounds = Mathf.FloorToInt(Mathf.Abs(value));
+        int pence = Mathf.RoundToInt((Mathf.Abs(value) - pounds) * 100);
+        if(pence < 10 && pence != 0) {
+            result = ".0" + pence.ToString();
         } else {
-            result = "." + B.ToString();
+            result = "." + pence.ToString();
         }                 
-        if(B == 0) {
+        if(pence == 0) {
             result = string.Empty;
         }
-        return "£" + (value < 0 ? "-" : "") + A + result;
+        return "£" + (value < 0 ? "-" : "") + pounds + result;
     }
     public static string ToMoney(double value) {
         // The double goes through float rounding, so very large balances lose precision before
         // formatting.
         value = Mathf.Round((float)value * 100) / 100;
-        int A = Mathf.FloorToInt(Mathf.Abs((float)value));
-        int B = Mathf.RoundToInt((float)((Mathf.Abs((float)value) - A) * 100));
+        int pounds = Mathf.FloorToInt(Mathf.Abs((float)value));
+        int pence = Mathf.RoundToInt((Mathf.Abs((float)value) - pounds) * 100);
         string result = string.Empty;
-        if(B < 10 && B != 0) {
-            result = ".0" + B.ToString();
+        if(pence < 10 && pence != 0) {
+            result = ".0" + pence.ToString();
         } else {
-            result = "." + B.ToString();
+            result = "." + pence.ToString();
         }                 
-        if(B == 0) {
+        if(pence == 0) {
             result = string.Empty;
         }
-        return "£" + (value < 0 ? "-" : "") + A + result;
+        return "£" + (value < 0 ? "-" : "") + pounds + result;
     }
 
     public static worker randomWorker() {

@@ -118,10 +118,10 @@ public class WorkerNames : MonoBehaviour {
     }
     public static string GetFullName() {
         // The integer overload of Random.Range excludes 51, so ids are 1 to 50 and "NoName" is
-        // never produced. RoundToInt leaves the value unchanged.
-        string fName = WorkerNames.getFirstName(Mathf.RoundToInt(Random.Range(1,51)));
+        // never produced.
+        string fName = WorkerNames.getFirstName(Random.Range(1,51));
         // The surname is drawn independently of the first name, so any pairing can occur.
-        string lName = WorkerNames.getLastName(Mathf.RoundToInt(Random.Range(1,51)));
+        string lName = WorkerNames.getLastName(Random.Range(1,51));
         return fName + " " + lName;
     }
 }
