@@ -9,24 +9,24 @@ public class CameraMove : MonoBehaviour {
     private float lastY;
     
     private AudioSource ASmusic;
-    private AudioSource ASsfxA;
-    private AudioSource ASsfxB;
-    private AudioSource ASsfxC;
+    private AudioSource ASsfxClick;
+    private AudioSource ASsfxHit;
+    private AudioSource ASsfxMoney;
     
     void Start(){
         ASmusic = GetComponent<AudioSource>();
-        ASsfxA = gameObject.transform.FindChild( "clickSound" ).GetComponent<AudioSource>();
-        ASsfxB = gameObject.transform.FindChild( "hitSound" ).GetComponent<AudioSource>();
-        ASsfxC = gameObject.transform.FindChild( "moneySound" ).GetComponent<AudioSource>();
+        ASsfxClick = gameObject.transform.FindChild( "clickSound" ).GetComponent<AudioSource>();
+        ASsfxHit = gameObject.transform.FindChild( "hitSound" ).GetComponent<AudioSource>();
+        ASsfxMoney = gameObject.transform.FindChild( "moneySound" ).GetComponent<AudioSource>();
     }
     
     void Update () {
         // Volumes are read from PlayerPrefs each frame, so changes in the settings take effect at
         // once.
         ASmusic.volume = PlayerPrefs.GetFloat("musicVol", 0.5f);
-        ASsfxA.volume = PlayerPrefs.GetFloat("sfxVol", 1);
-        ASsfxB.volume = PlayerPrefs.GetFloat("sfxVol", 1);
-        ASsfxC.volume = PlayerPrefs.GetFloat("sfxVol", 1);
+        ASsfxClick.volume = PlayerPrefs.GetFloat("sfxVol", 1);
+        ASsfxHit.volume = PlayerPrefs.GetFloat("sfxVol", 1);
+        ASsfxMoney.volume = PlayerPrefs.GetFloat("sfxVol", 1);
 		if(GUIScript.isRunning){
             if(PlayerPrefs.GetInt("camWASD", 1) == 1){
 
@@ -124,13 +124,13 @@ public class CameraMove : MonoBehaviour {
     public void playSound(byte id){
         switch (id) {
             case 1:
-                ASsfxA.Play();
+                ASsfxClick.Play();
                 break;
             case 2:
-                ASsfxB.Play();
+                ASsfxHit.Play();
                 break;
             case 3:
-                ASsfxC.Play();
+                ASsfxMoney.Play();
                 break;
         }
     }
