@@ -308,21 +308,21 @@ public class GUIScript : MonoBehaviour {
 		// Input.mousePosition counts y up from the bottom while GUI rects count down from the top,
 		// so y is flipped: on a 600-high screen, mouse y 100 becomes GUI y 500.
 		Vector2 pos = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-		bool workVar = false;
+		bool overSelectedWorker = false;
 		// The selected-worker rect counts only while a worker type is selected, because that
 		// window is hidden otherwise.
 		if (selectedWorkerType != 255) {
-			workVar = workerSelectedRect.Contains(pos);
+			overSelectedWorker = workerSelectedRect.Contains(pos);
 		}
 		/* list of all the windows this checks:
 		 * workerControlRect = the rect for the worker control window,
 		 * buildWindowRect = the rect for the build/ore window.
-		 * workVar = the rect for the selected worker window (if a worker is selected only)
+		 * overSelectedWorker = the rect for the selected worker window (if a worker is selected only)
 		 * shopWindow = if the shop window is active (b=if it is, it has it's full screen rect)
 		 * hasWon = if you have won, the game over screen is also full screen (b)
 		 * tutorial and tutorialwindowrect
 		 */
-		if ( workerControlRect.Contains(pos) ||  buildWindowRect.Contains(pos) || workVar||shopWindow || hasWon || (PlayerPrefs.GetInt("tutorial", 0) == 1 && tutorialWindowRect.Contains(pos))) {
+		if ( workerControlRect.Contains(pos) ||  buildWindowRect.Contains(pos) || overSelectedWorker||shopWindow || hasWon || (PlayerPrefs.GetInt("tutorial", 0) == 1 && tutorialWindowRect.Contains(pos))) {
 			return false;
 		}
 		return true;
