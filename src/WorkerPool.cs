@@ -35,7 +35,7 @@ public class WorkerPool : MonoBehaviour {
         // String concatenation adds the count and then the digit 1 as text, so with two diggers
         // already present the new one is named "Digger_21".
         _worker.name = "Digger_" + diggers.Count + (1);
-        diggers.Add((diggers.Count), _worker);
+        diggers.Add(diggers.Count, _worker);
         // diggers already holds the new object here, and both dictionaries had the same count
         // before this step. So diggers[diggerScripts.Count] is the object just created. Reversing
         // the two Add calls would make this lookup fail.
@@ -57,7 +57,7 @@ public class WorkerPool : MonoBehaviour {
         int id = diggers.Count;
         GameObject _worker = (GameObject)Instantiate(digger, new Vector3(x, y, -0.5f), Quaternion.identity);
         _worker.name = "Digger_" + diggers.Count + (1);
-        diggers.Add((diggers.Count), _worker);
+        diggers.Add(diggers.Count, _worker);
         diggerScripts.Add(diggerScripts.Count, diggers[diggerScripts.Count].GetComponent<ManScript>());
         diggerScripts[id].manId = (byte)id;
         diggerScripts[id].speed = w.walkSpeed;
@@ -116,7 +116,7 @@ public class WorkerPool : MonoBehaviour {
         int id = drillers.Count;
         GameObject _worker = (GameObject)Instantiate(driller, new Vector3(x, y, -0.5f), Quaternion.identity);
         _worker.name = "Driller_" + drillers.Count + (1);
-        drillers.Add((id), _worker);
+        drillers.Add(id, _worker);
         drillerScripts.Add(id, drillers[id].GetComponent<ManScript>());
         drillerScripts[id].manId = (byte)id;
         drillerScripts[id].speed = w.walkSpeed;
@@ -146,7 +146,7 @@ public class WorkerPool : MonoBehaviour {
         int id = refiners.Count;
         GameObject _worker = (GameObject)Instantiate(refiner, new Vector3(x, y, -0.5f), Quaternion.identity);
         _worker.name = "Refiner_" + refiners.Count + (1);
-        refiners.Add((id), _worker);
+        refiners.Add(id, _worker);
         refinerScripts.Add(id, refiners[id].GetComponent<ManScript>());
         refinerScripts[id].manId = (byte)id;
         refinerScripts[id].speed = w.walkSpeed;
@@ -371,7 +371,7 @@ public class WorkerPool : MonoBehaviour {
                         // Every other dragged cell becomes a type 1 (digger) job with action 2,
                         // assigned to the currently selected worker id.
                         if (v2 != pressedCell) {
-                            createJob(1, GUIScript.selectedWorkerId, (Vector2)v2, 2);
+                            createJob(1, GUIScript.selectedWorkerId, v2, 2);
                         }
                     }
                     selected.Clear();
